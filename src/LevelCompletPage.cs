@@ -186,7 +186,7 @@ public class LevelCompletPage : MonoBehaviour {
 		}
 		if (GameObject.Find("Fb").guiTexture.GetScreenRect().Contains(position)) 	
 		{
-			
+			gameConfigs.postOnFacebook();
 		}
 		
 	}

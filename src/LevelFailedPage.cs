@@ -165,7 +165,7 @@ public class LevelFailedPage : MonoBehaviour {
 		}
 		if (GameObject.Find("Fb").guiTexture.GetScreenRect().Contains(position)) 	
 		{
-			
+			gameConfigs.postOnFacebook();
 		}
 		
 	}

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Prime31;
+using RateMeTemplate;
 using System;
  
 using System.Xml.Serialization;
@@ -107,6 +108,7 @@ public class gameConfigs : MonoBehaviour {
 	/// </summary>
 	public static void resetAll(){
 	rateClcikedOnce = false;
+	promoteClickOnce = false;
 	mgClcikedOnce =  false;
 	FbClcikedOnce = false ;
 	buyProClcikedOnce = false;
@@ -176,6 +178,7 @@ public class gameConfigs : MonoBehaviour {
 	public static void moreGames(){
 	if(!mgClcikedOnce){
 	WebViewTest.mee.myStart();
+	mgClcikedOnce = true;
 	 }
 	}
 	
