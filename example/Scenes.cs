@@ -106,10 +106,10 @@ public static class Scenes {
 		return o;
 	}
 
-	/// <summary>A GUITexture at its design size, centred on its position (a screen fraction).</summary>
+	/// <summary>A GUITexture at its design size; its page centres it on its position (a screen fraction).</summary>
 	static GameObject Button(string name, float x, float y, GameObject parent) {
 		var o = Make(name, x, y, parent);
-		o.AddComponent<GUITexture>().pixelInset = new Rect(-128, -64, 256, 128);
+		o.AddComponent<GUITexture>().pixelInset = new Rect(0, 0, 256, 128);
 		return o;
 	}
 

@@ -80,6 +80,7 @@ public static class Engine {
 		}
 		routines.RemoveAll(r => !objects.Contains(r.owner.gameObject));
 		Application.loadedLevelName = scene.name;
+		Write("Loaded " + scene.name);
 		scene.build();
 		wake();
 	}
