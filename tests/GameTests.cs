@@ -280,12 +280,14 @@ public class PageTests : Play {
 		Assert.Equal(1, PlayerPrefs.GetInt(GameEnums.TotalUnlockedLevs));
 		Assert.Equal(0, Count("PlayGameServices.submitScore"));
 		Assert.Equal(3, Count("PlayGameServices.unlockAchievement"));
+		Assert.Equal(new Rect(-128, -64, 256, 128), Find("RetryBtn").guiTexture.pixelInset);
 		Seconds(1.2f);
 		Assert.Equal(1, Count("FlurryAndroid.logEvent(LevelFail 3)"));
 		Click("Fb");
 		Assert.Equal(1, Count("FacebookAndroid.loginWithReadPermissions"));
+		Click("Achivement");
 		Click("LeaderBoard");
-		Assert.Equal(1, Count("PlayGameServices.authenticate"));
+		Assert.Equal(2, Count("PlayGameServices.authenticate"));
 		Click("RetryBtn");
 		Assert.Equal("Loading", Application.loadedLevelName);
 		Seconds(4.1f);
