@@ -259,7 +259,6 @@ public class PageTests : Play {
 		Assert.Equal(1, Count("PlayGameServices.showAchievements"));
 		Assert.Equal(1, Count("PlayGameServices.showLeaderboard(LEADERBOARD_ID, GPGLeaderboardTimeScopeAllTime)"));
 		Click("RetryBtn");
-		Engine.Frame();
 		Assert.Equal("level1", Application.loadedLevelName);
 		Assert.Equal(1, MenuPage.currentLevel);
 		Open("LevelComplete");
