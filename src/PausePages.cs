@@ -69,7 +69,7 @@ public class PausePages : MonoBehaviour {
 				iTween.MoveTo (pauseup.gameObject, iTween.Hash ("y", upmainposs.transform.position.y, "time",1, "delay",.01, "easetype", "easeOutExpo"));
 				iTween.MoveTo (pausedown.gameObject, iTween.Hash ("y", downmainposs.transform.position.y, "time",1, "delay",.01, "easetype", "easeOutExpo"));				
 				// Time is stopped only after the 1 second slide, so the panels finish moving
-				// before the game freezes.
+				// before the game freezes. Close stops it, so a close within that second stays unfrozen.
 				StartCoroutine("forpause");
 		}
 		if(retryBtn.gameObject.guiTexture.GetScreenRect().Contains(position)){
@@ -87,6 +87,7 @@ public class PausePages : MonoBehaviour {
 		if(closeBtn.gameObject.guiTexture.GetScreenRect().Contains(position)){
 		   iTween.MoveTo (pauseup.gameObject, iTween.Hash ("y", upupposs.transform.position.y, "time",1, "delay",.01, "easetype", "easeOutExpo"));
            iTween.MoveTo (pausedown.gameObject, iTween.Hash ("y", downdownposs.transform.position.y, "time",1, "delay",.01, "easetype", "easeOutExpo"));      		   
+			StopCoroutine("forpause");
 			Time.timeScale =1;
 		}
 		if(closeHelp.gameObject.guiTexture.GetScreenRect().Contains(position)){

@@ -333,6 +333,17 @@ public class PauseTests : Play {
 		Seconds(1.2f);
 		Assert.Equal(1, Find("pauseup").transform.position.y, 2);
 		Click("PausePageBtn");
+		Seconds(0.5f);
+		Click("CloseBtn");
+		Seconds(1.2f);
+		Assert.Equal(1, Time.timeScale);
+		Click("PausePageBtn");
+		Seconds(1.2f);
+		Click("PausePageBtn");
+		Click("CloseBtn");
+		Seconds(1.2f);
+		Assert.Equal(1, Time.timeScale);
+		Click("PausePageBtn");
 		Seconds(1.2f);
 		Click("RetryBtn");
 		Assert.Equal(1, Time.timeScale);
