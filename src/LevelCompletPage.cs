@@ -84,7 +84,7 @@ public class LevelCompletPage : MonoBehaviour {
 		iTween.MoveTo(menudown.gameObject,iTween.Hash("y",downmainposs.transform.position.y,"time",1,"delay",0.02,"easetype","easeOutExpo"));
 
 
-		PlayGameServices.submitScore(GSConfig.LB_1,(long)MenuPage.totalscore);
+		PlayGameServices.submitScore(GSConfig.LB_1,MenuPage.totalscore);
 		// The rating prompt appears only when the level just advanced to is 7.
 		if(MenuPage.currentLevel == 7)
 			RateMe.askToRate(gameConfigs.APP_ID,"Please rate Airplane Simulator 3D  and Play Next Level!",string.Empty,"Rate it","No, thanks",null);
@@ -115,7 +115,6 @@ public class LevelCompletPage : MonoBehaviour {
 		menuSky1.renderer.material.mainTextureOffset =new Vector2(Time.time * movementSpeed,0);	
 
 		
-		RaycastHit hit;
 		
 
 		

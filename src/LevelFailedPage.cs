@@ -103,7 +103,6 @@ public class LevelFailedPage : MonoBehaviour {
 		menuSky1.renderer.material.mainTextureOffset =new Vector2(Time.time * movementSpeed,0);	
 		
 		
-		RaycastHit hit;
 		
 		
 		

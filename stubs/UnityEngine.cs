@@ -260,8 +260,6 @@ public struct Ray {
 	public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction; }
 }
 
-public struct RaycastHit { }
-
 public enum KeyCode {
 	Space, Escape, LeftControl, UpArrow, DownArrow, RightArrow, LeftArrow,
 	Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, B, C, I, J, K, L, M, N, V, X, Z
