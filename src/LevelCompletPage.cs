@@ -101,7 +101,7 @@ public class LevelCompletPage : MonoBehaviour {
 		Ray ray = cam.ScreenPointToRay(Input.mousePosition); 
 
 		if (Input.GetMouseButtonDown(0)) {
-			ButtonsFuntionality(Input.mousePosition);
+			ButtonsFunctionality(Input.mousePosition);
 			
 		}
 		
@@ -125,7 +125,7 @@ public class LevelCompletPage : MonoBehaviour {
 	/// <summary>
 	/// Each check is independent, so overlapping buttons can all fire on one click.
 	/// </summary>
-	void ButtonsFuntionality(Vector2 position)
+	void ButtonsFunctionality(Vector2 position)
 	{
 		
 		

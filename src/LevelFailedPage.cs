@@ -92,7 +92,7 @@ public class LevelFailedPage : MonoBehaviour {
 		Ray ray = cam.ScreenPointToRay(Input.mousePosition); 
 		
 		if (Input.GetMouseButtonDown(0)) {
-			ButtonsFuntionality(Input.mousePosition);
+			ButtonsFunctionality(Input.mousePosition);
 			
 		}
 		
@@ -109,7 +109,7 @@ public class LevelFailedPage : MonoBehaviour {
 		
 	}
 	
-	void ButtonsFuntionality(Vector2 position)
+	void ButtonsFunctionality(Vector2 position)
 	{
 		
 		

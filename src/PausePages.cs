@@ -59,11 +59,11 @@ public class PausePages : MonoBehaviour {
 	private void Update() {
 		Ray pagesRay = cam.ScreenPointToRay(Input.mousePosition);
         if (Input.GetMouseButtonDown(0)) {
-		  ButtonsFuntionality(Input.mousePosition);
+		  ButtonsFunctionality(Input.mousePosition);
 		}
     }
 	
-	private void ButtonsFuntionality(Vector2 position) {
+	private void ButtonsFunctionality(Vector2 position) {
 		if(pausePageBtn.gameObject.guiTexture.GetScreenRect().Contains(position) && !lvlhelp){
 				// Both halves slide to their on-screen markers over 1 second.
 				iTween.MoveTo (pauseup.gameObject, iTween.Hash ("y", upmainposs.transform.position.y, "time",1, "delay",.01, "easetype", "easeOutExpo"));

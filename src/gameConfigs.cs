@@ -23,14 +23,14 @@ public class gameConfigs : MonoBehaviour {
     private GUITexture loadingBg;
     private static AndroidJavaObject pushwoosh;
     
-    public static bool rateClcikedOnce;
+    public static bool rateClickedOnce;
     public static bool promoteClickOnce;
-    private static bool mgClcikedOnce;
-    private static bool FbClcikedOnce;
+    private static bool mgClickedOnce;
+    private static bool FbClickedOnce;
     
-    private static bool buyProClcikedOnce;
-    private static bool gamePromoClcikedOnce;
-    private static bool gamePromoClcikedOnce2;
+    private static bool buyProClickedOnce;
+    private static bool gamePromoClickedOnce;
+    private static bool gamePromoClickedOnce2;
     public static int adMobsCount;
     public static bool sharedSuccess;
     public static float delaytoAdMobReq;
@@ -39,7 +39,7 @@ public class gameConfigs : MonoBehaviour {
     /// Starts at -120, so a first AdMob show is not held back when AdmobTimer is 120 seconds or
     /// less.
     /// </summary>
-    public static float adshowenAt = -120;
+    public static float adShownAt = -120;
     public static bool rated;
     public static bool backClicked;
     private void Awake (){
@@ -107,18 +107,18 @@ public class gameConfigs : MonoBehaviour {
 	/// Clears the once-per-session click guards. It runs when this object is disabled.
 	/// </summary>
 	public static void resetAll(){
-	rateClcikedOnce = false;
+	rateClickedOnce = false;
 	promoteClickOnce = false;
-	mgClcikedOnce =  false;
-	FbClcikedOnce = false ;
-	buyProClcikedOnce = false;
-	gamePromoClcikedOnce =false ;
-	gamePromoClcikedOnce2 =false;
+	mgClickedOnce =  false;
+	FbClickedOnce = false ;
+	buyProClickedOnce = false;
+	gamePromoClickedOnce =false ;
+	gamePromoClickedOnce2 =false;
 	}
 	
 	public static void postOnFacebook(){
-	if(!FbClcikedOnce){
-	FbClcikedOnce = true;
+	if(!FbClickedOnce){
+	FbClickedOnce = true;
     facebookfunctionforpost();
 	}
 	}
@@ -176,23 +176,23 @@ public class gameConfigs : MonoBehaviour {
 	}
 	
 	public static void moreGames(){
-	if(!mgClcikedOnce){
+	if(!mgClickedOnce){
 	WebViewTest.mee.myStart();
-	mgClcikedOnce = true;
+	mgClickedOnce = true;
 	 }
 	}
 	
 	public static void rateUs(){
-	if(!rateClcikedOnce){
+	if(!rateClickedOnce){
 	Application.OpenURL("market://details?id=com.timuzsolutions.airplanesimulator3d");
-	 rateClcikedOnce = true;
+	 rateClickedOnce = true;
 	}
 	}
 	
 	public static void buyPro(){
-	if(!buyProClcikedOnce){
+	if(!buyProClickedOnce){
 	Application.OpenURL("market://details?id=com.timuzsolutions.airplanesimulator3d");
-	 buyProClcikedOnce = true;
+	 buyProClickedOnce = true;
 	}
 	}
 	
@@ -215,16 +215,16 @@ public class gameConfigs : MonoBehaviour {
 	}
 	
 	
-	void showAbMobAd(){
+	void showAdMobAd(){
 	// Shows only when AdmobTimer seconds have passed since the last AdMob show and no-ads was not
 	// bought. Once adMobsCount exceeds AdmobMaxReq, Chartboost is shown instead. Example: with
 	// AdmobMaxReq 3, calls 1 to 4 use AdMob and later calls use Chartboost.
-	if((Time.time > adshowenAt + LoadXML.AdmobTimer)&&PlayerPrefs.GetString(GameEnums.NoAdsDone)!="true"){
+	if((Time.time > adShownAt + LoadXML.AdmobTimer)&&PlayerPrefs.GetString(GameEnums.NoAdsDone)!="true"){
 		 if(adMobsCount > LoadXML.AdmobMaxReq){
-		 // Chartboost shows do not move adshowenAt.
+		 // Chartboost shows do not move adShownAt.
 		 ChartboostAndroid.showInterstitial("splash-screen");
 		 }else{
-		 adshowenAt = Time.time;
+		 adShownAt = Time.time;
 		 AdMobAndroid.displayInterstital();
 		 }
 		 adMobsCount ++;
@@ -329,7 +329,7 @@ public class gameConfigs : MonoBehaviour {
 	actionn = allActions[k];
 	Debug.Log("unity Run Action****************"+actionn); 
 	if(actionn == LoadXML.ACTION_Admob){
-	showAbMobAd();
+	showAdMobAd();
  	}else if(actionn == LoadXML.ACTION_Chart){
  	// Chartboost here only shows after the menu has been shown more than twice.
  	if(MenuPage.showedtimes >2 && PlayerPrefs.GetString(GameEnums.NoAdsDone)!="true"){

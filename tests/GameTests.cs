@@ -15,7 +15,7 @@ public abstract class Play : System.IDisposable {
 		Engine.Reset();
 		Scenes.Register();
 		gameConfigs.resetAll();
-		gameConfigs.adMobsCount = 0; gameConfigs.adshowenAt = -120; gameConfigs.AdMobReqDone = true; gameConfigs.sharedSuccess = false;
+		gameConfigs.adMobsCount = 0; gameConfigs.adShownAt = -120; gameConfigs.AdMobReqDone = true; gameConfigs.sharedSuccess = false;
 		MenuPage.currentLevel = 1; MenuPage.showedtimes = 0; MenuPage.lvlscore = 0;
 		LoadXML.ForMobile = true;
 		WebViewTest.ismoreGamesShowing = false;
@@ -116,12 +116,12 @@ public class ActionTests : Play {
 	public void ChartboostTakesOverOnceMoreThanAdmobMaxReqShowsWereAsked() {
 		Boot();
 		gameConfigs.adMobsCount = LoadXML.AdmobMaxReq + 1;
-		float shownAt = gameConfigs.adshowenAt;
+		float shownAt = gameConfigs.adShownAt;
 		Seconds(LoadXML.AdmobTimer + .1f);
 		gameConfigs.mee.runActions(LoadXML.LEVELFAIL_page, 1);
 		Assert.Equal(1, Count("AdMobAndroid.displayInterstital"));
 		Assert.Equal(1, Count("ChartboostAndroid.showInterstitial"));
-		Assert.Equal(shownAt, gameConfigs.adshowenAt);
+		Assert.Equal(shownAt, gameConfigs.adShownAt);
 	}
 
 	[Fact]
